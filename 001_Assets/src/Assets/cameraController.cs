@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public partial class cameraController: MonoBehaviour {
+
+	Vector3 positionOffset = Vector3.zero;
+
+
+	void Start() {
+		if (target != null) {
+			positionOffset = transform.position - target.transform.position;
+		}
+	}
+
+
+	void Update () {
+		if (target != null) {
+
+			if (orbitY) {
+				//rotate the camera around the Y axis
+				transform.RotateAround (target.transform.position, Vector3.up, 15f * Time.deltaTime);
+			}
+			transform.position = target.transform.position + positionOffset;
+		}
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+[System.Serializable]
+public class cameraFollow : MonoBehaviour 
+{
+	public Transform target;
+	public float smooth = 10.0f;
+	
+	public void Start () 
+	{
+		
+	}
+	
+	public void Update () 
+	{
+        Vector3 position = transform.position;
+        position.x = Mathf.Lerp(transform.position.x, target.position.x, Time.deltaTime * smooth);
+        transform.position = position;
+        position = transform.position;
+        position.y = Mathf.Lerp(transform.position.y, target.position.y, Time.deltaTime * smooth) + 0.5f;
+        transform.position = position;
+	}
+}
