@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class cameraController: MonoBehaviour {
 
+	public GameObject target;
+	public bool orbitY;
 	Vector3 positionOffset = Vector3.zero;
 
 

@@ -17,7 +17,7 @@ public class cameraFollow : MonoBehaviour
         position.x = Mathf.Lerp(transform.position.x, target.position.x, Time.deltaTime * smooth);
         transform.position = position;
         position = transform.position;
-        position.y = Mathf.Lerp(transform.position.y, target.position.y, Time.deltaTime * smooth) + 0.5f;
+        position.y = Mathf.Lerp(transform.position.y, target.position.y + 0.5f, Time.deltaTime * smooth);
         transform.position = position;
 	}
 }
