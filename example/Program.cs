@@ -21,6 +21,13 @@ class Program
 		return prefab;
 	}
 
+	// calls message on every script in the scene, as Unity's loop does
+	static void Broadcast(string message)
+	{
+		foreach (GameObject obj in GameObject.scene.ToArray())
+			obj.SendMessage(message);
+	}
+
 	static float Number(string word)
 	{
 		return float.Parse(word, CultureInfo.InvariantCulture);
@@ -74,8 +81,7 @@ class Program
 		Make("teleport", null).AddComponent<teleport>();
 		Make("Cube", null).AddComponent<Collider>();
 
-		foreach (GameObject obj in GameObject.scene.ToArray())
-			obj.SendMessage("Start");
+		Broadcast("Start");
 		string line;
 		while ((line = System.Console.ReadLine()) != null)
 		{
@@ -106,10 +112,8 @@ class Program
 				else
 					Input.keysDown.Add(words[i]);
 			}
-			foreach (GameObject obj in GameObject.scene.ToArray())
-				obj.SendMessage("Update");
-			foreach (GameObject obj in GameObject.scene.ToArray())
-				obj.SendMessage("OnGUI");
+			Broadcast("Update");
+			Broadcast("OnGUI");
 			System.Console.WriteLine("gui: " + string.Join(" | ", GUI.drawn));
 			System.Console.WriteLine("Player " + player.transform.position + " scale " + player.transform.localScale + ", topPlayer " + topPlayer.transform.position + " scale " + topPlayer.transform.localScale
 				+ ", jumpHeight " + controller.jumpHeight + ", door " + door.position
