@@ -108,11 +108,9 @@ namespace UnityEngine
 
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
-			System.Numerics.Quaternion turn = System.Numerics.Quaternion.CreateFromAxisAngle(new System.Numerics.Vector3(axis.x, axis.y, axis.z), angle * (float)System.Math.PI / 180);
-			Vector3 offset = position - point;
-			System.Numerics.Vector3 turned = System.Numerics.Vector3.Transform(new System.Numerics.Vector3(offset.x, offset.y, offset.z), turn);
-			position = point + new Vector3(turned.X, turned.Y, turned.Z);
-			System.Numerics.Quaternion now = turn * new System.Numerics.Quaternion(rotation.x, rotation.y, rotation.z, rotation.w);
+			Quaternion turn = Quaternion.AngleAxis(angle, axis);
+			position = point + turn * (position - point);
+			System.Numerics.Quaternion now = new System.Numerics.Quaternion(turn.x, turn.y, turn.z, turn.w) * new System.Numerics.Quaternion(rotation.x, rotation.y, rotation.z, rotation.w);
 			rotation = new Quaternion(now.X, now.Y, now.Z, now.W);
 		}
 	}
@@ -162,6 +160,18 @@ namespace UnityEngine
 			this.y = y;
 			this.z = z;
 			this.w = w;
+		}
+
+		public static Quaternion AngleAxis(float angle, Vector3 axis)
+		{
+			System.Numerics.Quaternion turn = System.Numerics.Quaternion.CreateFromAxisAngle(new System.Numerics.Vector3(axis.x, axis.y, axis.z), angle * (float)System.Math.PI / 180);
+			return new Quaternion(turn.X, turn.Y, turn.Z, turn.W);
+		}
+
+		public static Vector3 operator *(Quaternion rotation, Vector3 point)
+		{
+			System.Numerics.Vector3 turned = System.Numerics.Vector3.Transform(new System.Numerics.Vector3(point.x, point.y, point.z), new System.Numerics.Quaternion(rotation.x, rotation.y, rotation.z, rotation.w));
+			return new Vector3(turned.X, turned.Y, turned.Z);
 		}
 	}
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -90,7 +91,8 @@ public class JobTests
 		target.transform.position = new Vector3(3, 0, 0);
 		Time.deltaTime = 1;
 		camera.gameObject.SendMessage("Update");
-		Assert.Equal("(3, 5, -10)", camera.transform.position.ToString());
+		Assert.Equal(3 - 10 * System.Math.Sin(System.Math.PI / 12), camera.transform.position.x, 4);
+		Assert.Equal(-10 * System.Math.Cos(System.Math.PI / 12), camera.transform.position.z, 4);
 		Assert.Equal(System.Math.Sin(7.5 * System.Math.PI / 180), camera.transform.rotation.y, 5);
 	}
 
@@ -274,6 +276,9 @@ public class JobTests
 		Press(world, "p");
 		Assert.Equal("0,30,60,90", world.chunk.ToString());
 		Assert.Contains(GameObject.scene, obj => obj.name == "floor(Clone)" && obj.transform.position.x == 105);
+		while (Count("pillar(Clone)") == 0)
+			Press(world, "p");
+		Assert.Equal(GameObject.scene.Count, GameObject.scene.Select(obj => obj.name + obj.transform.position).Distinct().Count());
 	}
 
 	[Fact]
@@ -338,7 +343,9 @@ public class JobTests
 		Assert.Equal(5, world.teleportBlock);
 		worldGenerator.doWindow0 = 1;
 		Click(world, 420, 325);
+		worldGenerator.coin = 1;
 		Click(world, 420, 355);
-		Assert.Equal(new[] { 6, 6, -2 }, new[] { world.teleportBlock, world.stepBlock, worldGenerator.coin });
+		Click(world, 420, 325);
+		Assert.Equal(new[] { 5, 6, 0 }, new[] { world.teleportBlock, world.stepBlock, worldGenerator.coin });
 	}
 }

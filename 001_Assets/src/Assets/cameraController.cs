@@ -20,6 +20,7 @@ public partial class cameraController: MonoBehaviour {
 			if (orbitY) {
 				//rotate the camera around the Y axis
 				transform.RotateAround (target.transform.position, Vector3.up, 15f * Time.deltaTime);
+				positionOffset = Quaternion.AngleAxis (15f * Time.deltaTime, Vector3.up) * positionOffset;
 			}
 			transform.position = target.transform.position + positionOffset;
 		}

@@ -107,8 +107,11 @@ public class worldGenerator : MonoBehaviour
 		float min = max + 30;
 		int y = 0;
 		
-		Instantiate (prefab1, new Vector3(max + 15, 0, 0), Quaternion.identity);
-		Instantiate (prefab2, new Vector3(max + 15, 8, 0), Quaternion.identity);
+		if (!Equals(biome, 3)) // the top world's pass follows the biome's, on the same floors
+		{
+			Instantiate (prefab1, new Vector3(max + 15, 0, 0), Quaternion.identity);
+			Instantiate (prefab2, new Vector3(max + 15, 8, 0), Quaternion.identity);
+		}
 		
 		if (Equals(biome, 1))
 		{
@@ -153,8 +156,6 @@ public class worldGenerator : MonoBehaviour
 						Instantiate (prefab5, new Vector3 (generate - 3.5f + Random.Range(1.0f, 3.0f), 10.5f, 0), Quaternion.identity);
 					
 					generate += 10;
-					
-					generateWorld(3);
 				}
 				generate += 1;				
 			}
@@ -291,13 +292,13 @@ public class worldGenerator : MonoBehaviour
     
   public void DoMyWindow (int windowID)
       {
-          if (GUI.Button (new Rect (10,20,200,20), "Buy Portal Blocks @ $1 each"))
+          if (GUI.Button (new Rect (10,20,200,20), "Buy Portal Blocks @ $1 each") && coin > 0)
           {
           	teleportBlock +=1;
           	coin -=1;
           }          		
               
-          if (GUI.Button (new Rect (10,50,200,20), "Buy Minecraft Blocks @ $1 each"))
+          if (GUI.Button (new Rect (10,50,200,20), "Buy Minecraft Blocks @ $1 each") && coin > 0)
           {
               stepBlock +=1;
               coin -=1;
