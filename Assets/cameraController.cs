@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class cameraController: MonoBehaviour {
+public class cameraController: MonoBehaviour {
 
 	public GameObject target;
 	public bool orbitY;
