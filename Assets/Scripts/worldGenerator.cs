@@ -45,11 +45,10 @@ public class worldGenerator : MonoBehaviour
 	
 	public void Update () 
 	{
-		bool boo = true;
 		x = Mathf.Round(transform.position.x) + 10;
 		if (x%30 == 0)
 		{
-			if (eleContainsInArray(x) != boo)
+			if (!eleContainsInArray(x))
 			{
 				chunk.Add(x);
 				generateWorld(Random.Range(1,3));
@@ -59,7 +58,7 @@ public class worldGenerator : MonoBehaviour
 		
 		if (Input.GetKeyDown ("p"))
 		{
-			if (eleContainsInArray(x) != boo)
+			if (!eleContainsInArray(x))
 			{
 				y = System.Convert.ToInt32(chunk[chunk.length-1]);
 				y += 30;
