@@ -274,8 +274,8 @@ public class worldGenerator : MonoBehaviour
         
         if (GUI.Button (new Rect (Screen.width/2, 10, 120, 20), "2:Wing Glass") && wingGlass == 1)
        	{
-       		ThirdPersonController topPlayerJumpHeight = (ThirdPersonController)gameObject.GetComponent(typeof(ThirdPersonController));
-            topPlayerJumpHeight.jumpHeight = 2;
+       		ThirdPersonController playerController = (ThirdPersonController)gameObject.GetComponent(typeof(ThirdPersonController));
+            playerController.jumpHeight = 2;
             currentGlass = 2;
         }
         
