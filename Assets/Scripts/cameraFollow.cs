@@ -15,8 +15,6 @@ public class cameraFollow : MonoBehaviour
 	{
         Vector3 position = transform.position;
         position.x = Mathf.Lerp(transform.position.x, target.position.x, Time.deltaTime * smooth);
-        transform.position = position;
-        position = transform.position;
         position.y = Mathf.Lerp(transform.position.y, target.position.y + 0.5f, Time.deltaTime * smooth);
         transform.position = position;
 	}
