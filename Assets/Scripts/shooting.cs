@@ -17,7 +17,7 @@ public class shooting : MonoBehaviour
 		if (Input.GetKeyDown ("c"))
 		{
 			print (gameObject.transform.parent.rotation.y);
-			if (!(gameObject.transform.parent.rotation.y < 1))
+			if (gameObject.transform.parent.rotation.y >= 1)
 			{
 				bullet = (GameObject)Instantiate(BulletPrefab, GameObject.Find("Spawn").transform.position, BulletPrefab.transform.rotation);
 				bullet.rigidbody.AddForce (1000, 0, 0);
