@@ -4,7 +4,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of ../shared/JOBS.md, through the scripts as a scene joins them, then the rules they rest on.
+// One test for each script's job, through the scripts as a scene joins them, then the rules they rest on.
 public class JobTests
 {
 	public JobTests()
